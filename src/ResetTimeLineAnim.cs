@@ -1,4 +1,4 @@
-using System.Collections; using System.Collections.Generic; using UnityEngine; using UnityEngine.Playables; using Game.Utils; using Client; public class ResetTimeLineAnim : MonoBehaviour {
+using System.Collections; using System.Collections.Generic; using UnityEngine; using UnityEngine.Playables; using Game.Utils; public class ResetTimeLineAnim : MonoBehaviour {
 
 	PlayableDirector playable;
 	void Start () {
