@@ -19,7 +19,8 @@ namespace libx
         /// </summary>
         public static AssetRequest LoadAsset(string path, Type type)
         {
-            return File.Exists(Path.Combine(basePath, path)) ? new AssetRequest(path) : null;
+            AssetRequest request = new AssetRequest(path);
+            return request.asset == null ? null : request;
         }
 
         public static AssetRequest LoadAssetAsync(string path, Type type)
