@@ -51,6 +51,8 @@ public class UIPoint : MonoBehaviour
 
     public void SetParentPoint(UIPoint _parent)
     {
+        if (parent != null && parent != _parent)
+            parent.RemoveKid(this);
         if (_parent == null)
         {
             parent = null;

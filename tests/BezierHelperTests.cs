@@ -49,5 +49,6 @@ public class BezierHelperTests
         }
 
         Assert.Equal(chords, BezierHelper.GetCurveLenght(a, b, c), 2);
+        Assert.Equal(5, BezierHelper.GetCurveLenght(a, new Vector3(1.5f, 2, 0), new Vector3(3, 4, 0)), 4);
     }
 }

@@ -126,6 +126,10 @@ public class EngineJobsTests
         Assert.False(menu.gameObject.activeSelf);
         Assert.Equal(new[] { other }, root.Kids);
         Assert.True(root.gameObject.activeSelf);
+
+        other.SetParentPoint(null);
+        Assert.Empty(root.Kids);
+        Assert.False(root.gameObject.activeSelf);
     }
 
     [Fact]

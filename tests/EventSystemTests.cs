@@ -19,6 +19,7 @@ public class EventSystemTests
         bus.on("hit", arg => heard.Add("bound " + arg), new GameObject("owner"));
         bus.on("hit", arg => heard.Add("free " + arg));
         bus.on("miss", arg => heard.Add("miss"));
+        bus.on("hit", arg => bus.on("later", later => heard.Add("later"), new GameObject("late")));
 
         bus.emit("hit", 7);
 

@@ -50,8 +50,11 @@ public class OutsideCodeTests
         sound.PlayMusic("bgm");
         sound.StopAll();
         sound.PlayMusic("bgm");
-        Assert.False(sound.gameObject.GetComponent<AudioSource>().isPlaying);
+        Assert.True(sound.gameObject.GetComponent<AudioSource>().isPlaying);
+        sound.PlayMusic("bgm", false);
+        Assert.True(sound.gameObject.GetComponent<AudioSource>().loop);
 
+        sound.StopAll();
         Assert.Contains("未找到该音频...drum", Output.Capture(() => sound.PlayMusic("drum")));
         Assert.False(sound.gameObject.GetComponent<AudioSource>().isPlaying);
     }

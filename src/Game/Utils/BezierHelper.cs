@@ -89,6 +89,9 @@ namespace Game.Utils
             float v1 = 4 * (i.x * i.x + i.y * i.y);
             float v2 = 4 * (i.x * j.x + i.y * j.y);
             float v3 = j.x * j.x + j.y * j.y;
+            // A straight segment at even speed (no t^2 term) is as long as its chord.
+            if (v1 == 0)
+                return Mathf.Sqrt(v3) * t;
             float u1 = Mathf.Sqrt(v1);
             float u2 = 2 * v1 * t + v2;
             float u3 = 2 * u1 * Mathf.Sqrt(v1 * t * t + v2 * t + v3);

@@ -54,10 +54,10 @@ namespace Game.Utils
         /// </summary>
         public void emit(string eventType, object eventArg = null)
         {
-            foreach (var item in dict.Values)
+            foreach (var item in new List<List<EventData>>(dict.Values))
             {
-                // The ToArray snapshot lets a handler call on or off for this same list while it
-                // is being walked.
+                // The snapshots let a handler call on, off or clearAll while the lists are being
+                // walked.
                 foreach (EventData el in item.ToArray())
                 {
                     if (el.eventType.Equals(eventType) && el.handler != null)
