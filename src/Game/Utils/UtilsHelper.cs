@@ -39,8 +39,8 @@ namespace Game.Utils
 
         public static Vector2 Transform2Dir(Transform t, Vector2 dir)
         {
-            // 0.0174532924 converts degrees to radians. Negated yaw of 90 turns (1,0) into (0,-1).
-            float angle = 0.0174532924f * -t.rotation.eulerAngles.y;
+            // Negated yaw of 90 turns (1,0) into (0,-1).
+            float angle = Mathf.Deg2Rad * -t.rotation.eulerAngles.y;
             // The result is unit length, or zero for a zero dir.
             dir.Normalize();
             return new Vector2(dir.x * Mathf.Cos(angle) - dir.y * Mathf.Sin(angle),
