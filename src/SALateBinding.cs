@@ -25,9 +25,7 @@ public class SALateBinding : MonoBehaviour
         Assets.LoadAssetAsync($"Atlas/{tag}/{tag}.spriteatlas", typeof(SpriteAtlas)).completed += req =>
         {
             //加载完成后返回 SpriteAtlas
-            SpriteAtlas sa = (SpriteAtlas)req.asset;
-            callback(sa);
-            return;
+            callback((SpriteAtlas)req.asset);
         };
     }
 

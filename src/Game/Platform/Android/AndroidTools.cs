@@ -43,7 +43,7 @@ namespace Game.Platform.Android
         {
             // The VIBRATOR_SERVICE constant is read on each call and passed to getSystemService.
             var vibrateValue = new AndroidJavaClass(SystemClassName.Service).GetStatic<string>("VIBRATOR_SERVICE");
-            var vibrator = (AndroidJavaObject)context.Call<AndroidJavaObject>("getSystemService", vibrateValue); 
+            var vibrator = context.Call<AndroidJavaObject>("getSystemService", vibrateValue); 
             // Seconds become milliseconds, truncated toward zero: 0.25 gives 250, 0.0005 gives 0.
             vibrator.Call("vibrate", (long)(sec * 1000));
         }
