@@ -48,9 +48,9 @@ namespace Game.Utils
             for (int i = 0; i < n; i++)
             {
                 Vector3 p = keyPoints[i];
-                x += p.x * PowFloat((1 - t), n - 1 - i) * PowFloat(t, i) * Ratio(n - 1, i);
-                y += p.y * PowFloat((1 - t), n - 1 - i) * PowFloat(t, i) * Ratio(n - 1, i);
-                z += p.z * PowFloat((1 - t), n - 1 - i) * PowFloat(t, i) * Ratio(n - 1, i);
+                x += p.x * PowFloat((1 - t), n - 1 - i) * PowFloat(t, i) * BinomialCoefficient(n - 1, i);
+                y += p.y * PowFloat((1 - t), n - 1 - i) * PowFloat(t, i) * BinomialCoefficient(n - 1, i);
+                z += p.z * PowFloat((1 - t), n - 1 - i) * PowFloat(t, i) * BinomialCoefficient(n - 1, i);
             }
 
             return new Vector3(x, y, z);
@@ -104,24 +104,24 @@ namespace Game.Utils
         /// <summary>
         /// Bezier 组成部分
         /// </summary>
-        /// <param name="start"></param>
-        /// <param name="end"></param>
+        /// <param name="n"></param>
+        /// <param name="k"></param>
         /// <returns></returns>
-        private static float Ratio(float start, float end)
+        private static float BinomialCoefficient(float n, float k)
         {
-            // C(start,end) as a falling product over end!: Ratio(3,2) = 3*2/(2*1) = 3. Float math
-            // loses precision for large counts.
-            float result = 1;
-            float result1 = 1;
-            while (end > 0)
+            // C(n,k) as a falling product over k!: C(3,2) = 3*2/(2*1) = 3. Float math loses
+            // precision for large counts.
+            float numerator = 1;
+            float denominator = 1;
+            while (k > 0)
             {
-                result *= start;
-                result1 *= end;
-                start--;
-                end--;
+                numerator *= n;
+                denominator *= k;
+                n--;
+                k--;
             }
 
-            return result / result1;
+            return numerator / denominator;
         }
         private static float PowFloat(float x, float y)
         {
