@@ -6,9 +6,9 @@ using UnityEngine.Events;
 using UnityEngine.Playables;
 using Xunit;
 
-public class EngineJobsTests
+public class EngineTests
 {
-    public EngineJobsTests()
+    public EngineTests()
     {
         EventSystem.instance.clearAll();
     }
